@@ -35,11 +35,10 @@ namespace PackageResInfo
             string lineStr;
             while ((lineStr = sr.ReadLine()) != null)
             {
-                string str = lineStr;
-                if (str.Length <= 0)
+                if (lineStr.Length <= 0)
                     continue;
 
-                string[] terms = str.Split(' ');
+                string[] terms = lineStr.Split(' ');
                 dictMap.Add(terms[0],terms[1]);
             }
             sr.Close();
